@@ -6,6 +6,10 @@ public class GroundMove : MonoBehaviour
 {
     public float speed;
     public float speedUp;
+    void Start()
+    {
+        StartCoroutine(WaitDead());
+    }
     void Update()
     {
         // Moves along x only and drops z to 0.

@@ -24,6 +24,8 @@ public class GameTests
     [InlineData("play|c|c|c|c", "Green RGBA(0, 1, 0, 1)")]
     [InlineData("play|c|wait 4|play|wait 1", "Score: 1, Best score: 4, Red RGBA(1, 0, 0, 1), height 0.00")]
     [InlineData("play|wait 39.9", "platforms 19: Red@-147.5")]
+    [InlineData("play|wait 40.3", "platforms 18: Red@-139.6")]
+    [InlineData("play|c|wait 4|wait 60", "platforms 2: Red@0.9 Red@7.2, GAME OVER")]
     public void CommandsShow(string commands, string shown)
     {
         Assert.Contains(shown, commands.Split('|').Aggregate("", (_, c) => c == "restart" ? Host.Start() : Host.Command(c)));
