@@ -124,7 +124,7 @@ public class Collider2D : Component
 
 public static class Physics2D
 {
-    static HashSet<(Collider2D, Collider2D)> ignored = new(), touching = new();
+    static HashSet<(Collider2D, Collider2D)> ignored = new(), entered = new();
 
     public static bool Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) =>
         Object.FindObjectsOfType<Collider2D>().Any(c => (layerMask & 1 << c.gameObject.layer) != 0
@@ -154,7 +154,7 @@ public static class Physics2D
                     t.position = new Vector3(t.position.x, other.transform.position.y + (other.size.y + own.size.y) / 2, t.position.z);
                     body.velocity.y = 0f;
                 }
-                else if (touching.Add((own, other)))
+                else if (entered.Add((own, other)))
                 {
                     Engine.Call(body.gameObject.components.OfType<MonoBehaviour>(), "OnTriggerEnter2D", other);
                 }
