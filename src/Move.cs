@@ -81,7 +81,7 @@ public class Move : MonoBehaviour
     {
         if (other.gameObject.tag == tag)
         {
-            Physics2D.IgnoreCollision(rb.GetComponent<Collider2D>(), other, true);
+            Physics2D.IgnoreCollision(rb.GetComponent<Collider2D>(), other, false);
         }
     }
 }
